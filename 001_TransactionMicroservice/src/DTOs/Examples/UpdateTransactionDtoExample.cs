@@ -1,0 +1,16 @@
+using Swashbuckle.AspNetCore.Filters;
+using TransactionMicroservice.Model.Enum;
+
+namespace TransactionMicroservice.DTOs.Examples;
+
+public class UpdateTransactionDtoExample : IExamplesProvider<UpdateTransactionDto>
+{
+    public UpdateTransactionDto GetExamples()
+    {
+        var updateTransactionDto = new UpdateTransactionDto
+        {
+            TransactionStatus = TransactionStatus.COMPLETED // Example transaction status
+        };
+        return updateTransactionDto;
+    }
+}

@@ -1,0 +1,40 @@
+using System.Text;
+using Microsoft.AspNetCore.Authentication.JwtBearer;
+using Microsoft.Extensions.Configuration;
+using Microsoft.IdentityModel.Tokens;
+using TransactionMicroservice.Settings;
+
+namespace TransactionMicroservice.Extensions;
+
+public static class JwtExtensions
+{
+    public static void AddJwtAuthentication(this IServiceCollection services)
+    {
+        var provider = services.BuildServiceProvider();
+        var configuration = provider.GetRequiredService<IConfiguration>();
+
+        var jwtSettings = new JwtSettings();
+        configuration.GetSection(nameof(jwtSettings)).Bind(jwtSettings);
+        services.AddSingleton<JwtSettings>(jwtSettings);
+        services
+            .AddAuthentication(x =>
+            {
+                x.DefaultAuthenticateScheme = JwtBearerDefaults.AuthenticationScheme;
+                x.DefaultChallengeScheme = JwtBearerDefaults.AuthenticationScheme;
+            })
+            .AddJwtBearer(x =>
+            {
+                x.TokenValidationParameters = new TokenValidationParameters
+                {
+                    ValidateIssuerSigningKey = true,
+                    ValidateLifetime = true,
+                    ValidateAudience = false,
+                    ValidateIssuer = false,
+                    ClockSkew = TimeSpan.Zero,
+                    IssuerSigningKey =
+                        new SymmetricSecurityKey(Encoding.ASCII.GetBytes(jwtSettings.Secret))
+                };
+            });
+        services.AddAuthorization();
+    }
+}

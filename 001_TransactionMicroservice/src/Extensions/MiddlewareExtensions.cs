@@ -1,0 +1,37 @@
+using TransactionMicroservice.Middleware;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+
+namespace TransactionMicroservice.Extensions;
+
+public static class MiddlewareExtensions
+{
+    public static void AddErrorHandlerMiddleware(this IServiceCollection services)
+    {
+        services.AddTransient<ErrorHandlerMiddleware>();
+    }
+    
+    public static void ConfigureCustomMiddleware(this WebApplication app)
+    {
+        app.Use(async (context, next) =>
+        {
+            // Handle preflight request
+            if (context.Request.Method == "OPTIONS")
+            {
+                context.Response.StatusCode = 200;
+                await context.Response.CompleteAsync();
+                return;
+            }
+
+            await next();
+        });
+
+        app.UseCors();
+
+        app.MapGet("/", () =>
+                Results.Redirect("/swagger"))
+            .ExcludeFromDescription();
+
+        app.UseMiddleware<ErrorHandlerMiddleware>();
+    }
+}

@@ -1,0 +1,6 @@
+namespace TransactionMicroservice.Middleware.DTOs;
+
+public class ActionResponseDto
+{
+    public string Message { get; set; }
+}

@@ -1,0 +1,8 @@
+namespace TransactionMicroservice.Middleware.DTOs;
+
+public class ErrorResponseDto
+{
+    public string Error { get; set; }
+    
+    public int StatusCode { get; set; }
+}

@@ -1,0 +1,42 @@
+/*
+ * Defines the kinds of transaction and the states one moves through. Both enums number their
+ * members from 0 in declared order, so reordering them changes any value stored or sent as an
+ * integer.
+ */
+namespace TransactionMicroservice.Model.Enum
+{
+    public enum TransactionType
+    {
+        /// <summary>
+        /// Adding amount to account
+        /// </summary>
+        Deposit,
+        /// <summary>
+        /// Removing amount from account
+        /// </summary>
+        Withdrawal,
+        /// <summary>
+        /// transfer money to another user's account
+        /// </summary>
+        Transfer
+    }
+
+    /// <summary>
+    /// Pending is 0, which is also the default value of any unset field of this type.
+    /// </summary>
+    public enum TransactionStatus
+    {
+        /// <summary>
+        /// Waiting for approval and on hold
+        /// </summary>
+        Pending,
+        /// <summary>
+        /// Transaction was successful
+        /// </summary>
+        Completed,
+        /// <summary>
+        /// Transaction was cancelled
+        /// </summary>
+        Cancelled
+    }
+}

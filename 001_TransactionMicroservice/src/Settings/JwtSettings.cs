@@ -1,0 +1,7 @@
+namespace TransactionMicroservice.Settings;
+
+public class JwtSettings
+{
+    public string Secret { get; set; }
+    public TimeSpan TokenLifetime { get; set; }
+}

@@ -1,0 +1,15 @@
+using Swashbuckle.AspNetCore.Filters;
+
+namespace AuthorizationService.DTOs.Examples
+{
+    public class TokenResponseDtoExample : IExamplesProvider<TokenResponseDto>
+    {
+        public TokenResponseDto GetExamples()
+        {
+            return new TokenResponseDto()
+            {
+                Token = "jwt token"
+            };
+        }
+    }
+}

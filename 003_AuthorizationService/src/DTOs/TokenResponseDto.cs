@@ -1,0 +1,6 @@
+namespace AuthorizationService.DTOs;
+
+public class TokenResponseDto
+{
+    public string Token { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace LoanMicroservice.DTOs
+{
+    public class UpdateLoanDto
+    {
+        public decimal? Amount { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace LoanMicroservice.DTOs;
+
+public enum UserRole
+{
+    None,
+    Customer,
+    Admin
+}

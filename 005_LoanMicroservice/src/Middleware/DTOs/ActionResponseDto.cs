@@ -1,0 +1,7 @@
+namespace LoanMicroservice.Middleware.DTOs
+{
+    public class ActionResponseDto
+    {
+        public string Message { get; set; }
+    }
+}

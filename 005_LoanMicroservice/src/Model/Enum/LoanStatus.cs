@@ -1,0 +1,9 @@
+namespace LoanMicroservice.Model.Enum;
+
+public enum LoanStatus
+{
+    Pending,
+    Approved,
+    Rejected,
+    Paid
+};

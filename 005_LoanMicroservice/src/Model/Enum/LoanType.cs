@@ -1,0 +1,10 @@
+namespace LoanMicroservice.Model.Enum;
+
+public enum LoanType
+{
+    Personal,
+    Mortgage,
+    Student,
+    Business,
+    Other
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace LoanMicroservice.Settings
+{
+    public class JwtSettings
+    {
+        public string Secret { get; set; }
+        public TimeSpan TokenLifetime { get; set; }
+    }
+}
