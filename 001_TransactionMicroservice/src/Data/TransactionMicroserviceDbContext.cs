@@ -11,5 +11,6 @@ public class TransactionMicroserviceDbContext(DbContextOptions<TransactionMicros
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
         base.OnModelCreating(modelBuilder);
+        modelBuilder.ApplyConfiguration(new TransactionConfiguration());
     }
 }

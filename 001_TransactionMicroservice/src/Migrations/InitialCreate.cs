@@ -20,8 +20,7 @@ namespace TransactionMicroservice.Migrations
                 name: "Transactions",
                 columns: table => new
                 {
-                    transaction_id = table.Column<Guid>(type: "uuid", nullable: false)
-                        .Annotation("Npgsql:ValueGenerationStrategy", NpgsqlValueGenerationStrategy.IdentityByDefaultColumn),
+                    transaction_id = table.Column<Guid>(type: "uuid", nullable: false),
                     account_id = table.Column<Guid>(type: "uuid", nullable: false),
                     user_id = table.Column<Guid>(type: "uuid", nullable: false),
                     target_account_id = table.Column<Guid>(type: "uuid", nullable: true),

@@ -27,8 +27,6 @@ namespace TransactionMicroservice.Migrations
                         .HasColumnType("uuid")
                         .HasColumnName("transaction_id");
 
-                    NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<Guid>("TransactionId"));
-
                     b.Property<Guid>("AccountId")
                         .HasColumnType("uuid")
                         .HasColumnName("account_id");

@@ -10,7 +10,7 @@ public class Transaction()
     [Key]
     [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
     [Column("transaction_id")]
-    public Guid TransactionId { get; }
+    public Guid TransactionId { get; set; }
 
     [Column("account_id")]
     public Guid AccountId { get; set; }

@@ -287,7 +287,7 @@ public class TransactionService(
 
     private async Task<AccountDto> GetAccountSummaryAsync(Guid userId, Guid accountId)
     {
-        var response = await httpClient.GetAsync($"http://localhost:5099/api/users/{userId}/accounts/{accountId}");
+        var response = await httpClient.GetAsync($"api/users/{userId}/accounts/{accountId}");
         if (response.IsSuccessStatusCode)
         {
             var content = await response.Content.ReadAsStringAsync();
@@ -300,7 +300,7 @@ public class TransactionService(
     
     private async Task<AccountDto> GetAccountSummaryAsync(Guid accountId)
     {
-        var response = await httpClient.GetAsync($"http://localhost:5099/api/accounts/{accountId}");
+        var response = await httpClient.GetAsync($"api/accounts/{accountId}");
         if (response.IsSuccessStatusCode)
         {
             var content = await response.Content.ReadAsStringAsync();
@@ -315,7 +315,7 @@ public class TransactionService(
     // Helper func to complete the PENDING deposit.
     private async Task DepositCompleteAsync(Guid accountId, Guid userId, decimal amount) {
         Console.WriteLine($"TransactionService: Calling Accounts Microservice to Increase the AMOUNT in SourceAccount with Account Id {accountId}");
-        var accountServiceUrl = "https://localhost:7039/api/users";
+        var accountServiceUrl = "api/users";
         var url = $"{accountServiceUrl}/{userId}/accounts/{accountId}/increase-balance";
         Console.WriteLine($"TransactionService: Url to call Accounts Microservice: {url}");
         var response = await httpClient.PostAsJsonAsync(url, amount);
@@ -331,7 +331,7 @@ public class TransactionService(
     // Helper func to complete the PENDING withdrawal. Withdraw from the Source Account and Deposit into the Target Account.
     private async Task WithdrawalCompleteAsync(Guid sourceAccountId, Guid sourceUserId, decimal amount, AccountDto? targetAccount) {
         Console.WriteLine($"TransactionService: Calling Accounts Microservice to Decrease the AMOUNT in SourceAccount with Account Id {sourceAccountId}");
-        var accountServiceUrl = "https://localhost:7039/api/users";
+        var accountServiceUrl = "api/users";
         var url = $"{accountServiceUrl}/{sourceUserId}/accounts/{sourceAccountId}/decrease-balance";
         Console.WriteLine($"TransactionService: Url to call Accounts Microservice: {url}");
         var response = await httpClient.PostAsJsonAsync(url, amount);
@@ -344,7 +344,7 @@ public class TransactionService(
         }
         if (targetAccount != null) {
             Console.WriteLine($"TransactionService: Calling Accounts Microservice to Increase the AMOUNT in targetAccount with Account Id {targetAccount.AccountId}");
-            accountServiceUrl = "https://localhost:7039/api/users";
+            accountServiceUrl = "api/users";
             url = $"{accountServiceUrl}/{targetAccount.UserId}/accounts/{targetAccount.AccountId}/increase-balance";
             Console.WriteLine($"TransactionService: Url to call Accounts Microservice: {url}");
             response = await httpClient.PostAsJsonAsync(url, amount);

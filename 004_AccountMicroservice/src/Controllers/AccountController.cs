@@ -4,8 +4,9 @@
  * to every action, so each request needs an authenticated caller and a GUID-formatted userId
  * segment, and the single-account actions add a GUID accountId segment. The Swashbuckle attributes
  * only shape the generated API documentation: they attach example payload types and declare the
- * status codes and JSON content type shown there. The controller holds no fields, so no state is
- * shared between actions and no call order is required.
+ * status codes and JSON content type shown there. The controller holds only the account service, so
+ * no state is shared between actions and no call order is required. Beside them, an account can be
+ * read by its id alone and its balance raised or lowered, as the Transaction service calls.
  */
 using System.Security.Claims;
 using AccountMicroservice.DTOs;
@@ -25,7 +26,7 @@ namespace AccountMicroservice.Controllers;
 [Route("api/users/{userId:guid}/accounts", Name = "Account Management")]
 [Authorize]
 [Produces("application/json")]
-public class AccountController : ControllerBase
+public class AccountController(AccountService accountService) : ControllerBase
 {
     /// <summary>
     /// Retrieves all accounts associated with a specified user ID.
@@ -40,7 +41,7 @@ public class AccountController : ControllerBase
     {
         // The :guid route constraint means a non-GUID userId segment does not match this action at
         // all, so the request gets 404 rather than reaching the method with a bad value.
-        return null;
+        return Ok(await accountService.GetAllAccountsByUserIdAsync(userId));
     }
 
     /// <summary>
@@ -57,7 +58,7 @@ public class AccountController : ControllerBase
     {
         // Both userId and accountId are bound from the path; because the route is relative to the
         // class template, the full path is api/users/{userId}/accounts/{accountId}.
-        return null;
+        return Ok(await accountService.GetAccountByUserIdAsync(userId, accountId));
     }
 
     /// <summary>
@@ -75,7 +76,8 @@ public class AccountController : ControllerBase
     {
         // With [ApiController], the complex accountDto parameter is bound from the JSON request
         // body, and an invalid model yields an automatic 400 before this body runs.
-        return null;
+        var account = await accountService.CreateAccountAsync(userId, accountDto);
+        return Created($"/api/users/{userId}/accounts/{account.AccountId}", account);
     }
 
     /// <summary>
@@ -94,7 +96,7 @@ public class AccountController : ControllerBase
     {
         // PATCH takes the account from the path and the changes from the body; the attached
         // UpdateAccountDto example is what the documentation shows as the request payload.
-        return null;
+        return Ok(await accountService.UpdateAccountAsync(userId, accountId, accountDto));
     }
 
     /// <summary>
@@ -110,6 +112,52 @@ public class AccountController : ControllerBase
     {
         // The documented success result is 204 with no body, which is why this action returns
         // IActionResult rather than a typed ActionResult.
-        return null;
+        await accountService.DeleteAccountAsync(userId, accountId);
+        return NoContent();
+    }
+
+    /// <summary>
+    /// Retrieves an account by its ID alone.
+    /// </summary>
+    /// <param name="accountId">The account ID to retrieve.</param>
+    /// <returns>The requested account details.</returns>
+    [HttpGet("/api/accounts/{accountId:guid}")]
+    [SwaggerResponseExample(StatusCodes.Status200OK, typeof(ViewAccountDtoExample))]
+    [ProducesResponseType(typeof(ViewAccountDto), StatusCodes.Status200OK)]
+    [ProducesResponseType(StatusCodes.Status404NotFound)]
+    public async Task<ActionResult<ViewAccountDto>> GetAccountByIdAsync(Guid accountId)
+    {
+        return Ok(await accountService.GetAccountByIdAsync(accountId));
+    }
+
+    /// <summary>
+    /// Raises the balance of an account by the amount in the body.
+    /// </summary>
+    /// <param name="userId">The user ID associated with the account.</param>
+    /// <param name="accountId">The account ID to change.</param>
+    /// <param name="amount">The amount to add.</param>
+    /// <returns>The account after the change.</returns>
+    [HttpPost("{accountId:guid}/increase-balance")]
+    [ProducesResponseType(typeof(ViewAccountDto), StatusCodes.Status200OK)]
+    [ProducesResponseType(StatusCodes.Status404NotFound)]
+    public async Task<ActionResult<ViewAccountDto>> IncreaseBalanceAsync(Guid userId, Guid accountId, [FromBody] decimal amount)
+    {
+        return Ok(await accountService.ChangeBalanceAsync(userId, accountId, amount));
+    }
+
+    /// <summary>
+    /// Lowers the balance of an account by the amount in the body; a balance below zero is refused.
+    /// </summary>
+    /// <param name="userId">The user ID associated with the account.</param>
+    /// <param name="accountId">The account ID to change.</param>
+    /// <param name="amount">The amount to take.</param>
+    /// <returns>The account after the change.</returns>
+    [HttpPost("{accountId:guid}/decrease-balance")]
+    [ProducesResponseType(typeof(ViewAccountDto), StatusCodes.Status200OK)]
+    [ProducesResponseType(StatusCodes.Status400BadRequest)]
+    [ProducesResponseType(StatusCodes.Status404NotFound)]
+    public async Task<ActionResult<ViewAccountDto>> DecreaseBalanceAsync(Guid userId, Guid accountId, [FromBody] decimal amount)
+    {
+        return Ok(await accountService.ChangeBalanceAsync(userId, accountId, -amount));
     }
 }

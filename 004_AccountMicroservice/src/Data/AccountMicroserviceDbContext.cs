@@ -8,7 +8,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace AccountMicroservice.Data;
 
-public class AccountMicroserviceDbContext : DbContext
+public class AccountMicroserviceDbContext(DbContextOptions<AccountMicroserviceDbContext> options) : DbContext(options)
 {
     public DbSet<Account> Accounts { get; init; }
 

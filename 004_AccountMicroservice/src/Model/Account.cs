@@ -12,13 +12,13 @@ namespace AccountMicroservice.Model;
 public class Account
 {
     /// <summary>
-    /// The key is get-only and marked as generated on insert, so code never assigns it; the value
-    /// is produced when the entity is added.
+    /// The key is marked as generated on insert, so code never assigns it; the value is produced
+    /// when the entity is added, and EF sets it when reading.
     /// </summary>
     [Key]
     [Column("account_id")]
     [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
-    public Guid AccountId { get; }
+    public Guid AccountId { get; set; }
 
     [Column("user_id")]
     public Guid UserId { get; set; }

@@ -1,9 +1,10 @@
 /*
  * Data access for Account entities behind IAccountRepository. It lists accounts by user, fetches
  * one by user and account id or by user and account type, and creates, updates and deletes
- * accounts. Create and update take and return a whole entity, while delete needs only the account
- * id.
+ * accounts. Create and update take and return a whole entity, while delete and the lookup by
+ * account id alone need only the account id.
  */
+using AccountMicroservice.Data;
 using AccountMicroservice.Exceptions;
 using AccountMicroservice.Exceptions.Exceptions;
 using AccountMicroservice.Model;
@@ -13,35 +14,50 @@ using System.Linq.Expressions;
 
 namespace AccountMicroservice.Repository;
 
-public class AccountRepository : IAccountRepository
+public class AccountRepository(AccountMicroserviceDbContext context) : IAccountRepository
 {
     public async Task<List<Account>> GetAllAccountsByUserIdAsync(Guid userId)
     {
-       return null;
+       return await context.Accounts.Where(a => a.UserId == userId).ToListAsync();
     }
 
     public async Task<Account> GetAccountByUserIdAsync(Guid userId, Guid accountId)
     {
-        return null;
+        return await context.Accounts.SingleOrDefaultAsync(a => a.UserId == userId && a.AccountId == accountId);
+    }
+
+    public async Task<Account> GetAccountByIdAsync(Guid accountId)
+    {
+        return await context.Accounts.FindAsync(accountId);
     }
     
     public async Task<Account> GetUserAccountByTypeAsync(Guid userId, AccountType type)
     {
-       return null;
+       return await context.Accounts.FirstOrDefaultAsync(a => a.UserId == userId && a.AccountType == type);
     }
 
     public async Task<Account> CreateAccountAsync(Account account)
     {
-        return null;
+        context.Accounts.Add(account);
+        await context.SaveChangesAsync();
+        return account;
     }
 
     public async Task<Account> UpdateAccountAsync(Account account)
     {
-        return null;
+        context.Accounts.Update(account);
+        await context.SaveChangesAsync();
+        return account;
     }
 
     public async Task<bool> DeleteAccountAsync(Guid accountId)
     {
-       return false;
+       var account = await context.Accounts.FindAsync(accountId);
+       if (account == null)
+       {
+           return false;
+       }
+       context.Accounts.Remove(account);
+       return await context.SaveChangesAsync() > 0;
     }
 }

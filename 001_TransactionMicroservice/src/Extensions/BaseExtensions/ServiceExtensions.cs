@@ -9,8 +9,14 @@ public static class ServiceExtensions
 {
     public static void AddApplicationServices(this IServiceCollection services, IConfiguration configuration)
     {
-        // Register HttpClient
-        services.AddHttpClient();
+        // Register HttpClient for the Account service, passing on the caller's Authorization header
+        services.AddHttpContextAccessor();
+        services.AddHttpClient<ITransactionService, TransactionService>((provider, client) =>
+        {
+            client.BaseAddress = new Uri(configuration["Services:AccountMicroservice"]!);
+            var authorization = provider.GetRequiredService<IHttpContextAccessor>().HttpContext?.Request.Headers.Authorization.ToString();
+            if (!string.IsNullOrEmpty(authorization)) client.DefaultRequestHeaders.Add("Authorization", authorization);
+        });
         
         // Add Logging Service
         Log.Logger = new LoggerConfiguration()
@@ -19,7 +25,6 @@ public static class ServiceExtensions
         services.AddSerilog();
         
         services.AddScoped<ITransactionRepository, TransactionRepository>();
-        services.AddScoped<ITransactionService, TransactionService>();
         
         services.AddSignalR();
     }

@@ -10,11 +10,11 @@ namespace TransactionMicroservice.Model.Enum
         /// <summary>
         /// Adding amount to account
         /// </summary>
-        Deposit,
+        DEPOSIT,
         /// <summary>
         /// Removing amount from account
         /// </summary>
-        Withdrawal,
+        WITHDRAWAL,
         /// <summary>
         /// transfer money to another user's account
         /// </summary>
@@ -22,21 +22,25 @@ namespace TransactionMicroservice.Model.Enum
     }
 
     /// <summary>
-    /// Pending is 0, which is also the default value of any unset field of this type.
+    /// PENDING is 0, which is also the default value of any unset field of this type.
     /// </summary>
     public enum TransactionStatus
     {
         /// <summary>
         /// Waiting for approval and on hold
         /// </summary>
-        Pending,
+        PENDING,
         /// <summary>
         /// Transaction was successful
         /// </summary>
-        Completed,
+        COMPLETED,
         /// <summary>
         /// Transaction was cancelled
         /// </summary>
-        Cancelled
+        CANCELLED,
+        /// <summary>
+        /// Transaction is held back and cannot be completed
+        /// </summary>
+        WITHHELD
     }
 }

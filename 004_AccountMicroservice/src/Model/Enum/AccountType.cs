@@ -1,12 +1,13 @@
 /*
- * Lists the four kinds of bank account a user can open.
+ * Lists the five kinds of bank account a user can open.
  */
 namespace AccountMicroservice.Model.Enum;
 
 public enum AccountType
 {
-    Checking,
+    CHECKING,
     Savings,
     Student,
     Investment,
+    SALARY,
 }

@@ -1,0 +1,9 @@
+using TransactionMicroservice.Services;
+
+namespace TransactionMicroservice.Controllers
+{
+    public partial class TransactionController(ITransactionService transactionService)
+    {
+        private readonly ITransactionService _transationService = transactionService;
+    }
+}

@@ -1,0 +1,5 @@
+namespace TransactionMicroservice.Middleware.DTOs;
+
+public class NotFoundException(string message) : Exception(message);
+
+public class ValidationException(string message) : Exception(message);
