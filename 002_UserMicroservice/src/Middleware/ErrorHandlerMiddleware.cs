@@ -1,0 +1,30 @@
+/*
+ * Factory-activated middleware: because it implements IMiddleware, it is resolved from the service
+ * container on each request.
+ */
+using UserMicroservice.Exceptions;
+using UserMicroservice.Middleware.DTOs;
+
+namespace UserMicroservice.Middleware;
+
+public class ErrorHandlerMiddleware : IMiddleware
+{
+    public async Task InvokeAsync(HttpContext context, RequestDelegate next)
+    {
+        try
+        {
+            await next(context);
+        }
+        catch (Exception exception)
+        {
+            var statusCode = exception switch
+            {
+                EntityNotFoundException => StatusCodes.Status404NotFound,
+                ValidationException => StatusCodes.Status400BadRequest,
+                _ => StatusCodes.Status500InternalServerError
+            };
+            context.Response.StatusCode = statusCode;
+            await context.Response.WriteAsJsonAsync(new ErrorResponseDto { StatusCode = statusCode, Error = exception.Message });
+        }
+    }
+}
