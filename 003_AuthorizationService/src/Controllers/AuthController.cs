@@ -9,14 +9,14 @@ namespace AuthorizationService.Controllers;
 [ApiController]
 [Route("api/auth", Name = "Authorization & Registration")]
 [Produces("application/json")]
-public class AuthController : ControllerBase
+public class AuthController(IAuthenticationService authenticationService) : ControllerBase
 {
     [HttpPost("register")]
     [SwaggerResponseExample(200, typeof(TokenResponseDtoExample))]
     [SwaggerRequestExample(typeof(RegisterUserDto), typeof(RegisterUserDtoExample))]
     public async Task<ActionResult<TokenResponseDto>> RegisterAsync([FromBody] RegisterUserDto registerUserDto)
     {
-        return Ok(new TokenResponseDto());
+        return Ok(await authenticationService.RegisterAsync(registerUserDto));
     }
 
     [HttpPost("login")]
@@ -24,7 +24,6 @@ public class AuthController : ControllerBase
     [SwaggerRequestExample(typeof(LoginUserDto), typeof(LoginUserDtoExample))]
     public async Task<ActionResult<TokenResponseDto>> LoginAsync([FromBody] LoginUserDto loginUserDto)
     {
-
-        return Ok(new TokenResponseDto());
+        return Ok(await authenticationService.LoginAsync(loginUserDto));
     }
 }

@@ -6,10 +6,12 @@ namespace AuthorizationService.Extensions
     {
         public static void AddErrorHandlerMiddleware(this IServiceCollection services)
         {
+            services.AddTransient<ErrorHandlerMiddleware>();
         }
 
         public static void ConfigureCustomMiddleware(this WebApplication app)
         {
+            app.UseMiddleware<ErrorHandlerMiddleware>();
         }
     }
 }

@@ -10,10 +10,23 @@ namespace AuthorizationService.Extensions
     {
         public static void AddSwaggerDocumentation(this IServiceCollection services)
         {
+            services.AddEndpointsApiExplorer();
+            services.AddSwaggerGen(s =>
+            {
+                s.SwaggerDoc("v1", new Microsoft.OpenApi.Models.OpenApiInfo
+                {
+                    Version = "v1",
+                    Title = "Authorization Service",
+                    Description = "A Banking Web API!"
+                });
+                s.ExampleFilters();
+            });
         }
 
         public static void UseSwaggerDocumentation(this IApplicationBuilder app)
         {
+            app.UseSwagger();
+            app.UseSwaggerUI();
         }
     }
 }

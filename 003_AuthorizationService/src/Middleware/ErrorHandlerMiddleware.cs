@@ -15,4 +15,17 @@ public partial class ErrorHandlerMiddleware : IMiddleware
             await HandleExceptionAsync(context, exception);
         }
     }
+
+    private static async Task HandleExceptionAsync(HttpContext context, Exception exception)
+    {
+        var statusCode = exception switch
+        {
+            UnauthorizedAccessException => StatusCodes.Status401Unauthorized,
+            ArgumentException => StatusCodes.Status400BadRequest,
+            _ => StatusCodes.Status500InternalServerError
+        };
+        context.Response.StatusCode = statusCode;
+        context.Response.ContentType = "application/json";
+        await context.Response.WriteAsync(JsonSerializer.Serialize(new ErrorResponseDto { StatusCode = statusCode, Error = exception.Message }));
+    }
 }
