@@ -74,13 +74,13 @@ namespace LoanMicroservice.Controllers
         }
 
         /// <summary>
-        /// Approves a loan request specific to a user, based on their unique identifiers (GUIDs).
+        /// Approves another user's requested loan, found by its id; the route's user must be an Admin.
         /// </summary>
-        /// <param name="userId">The unique identifier of the user.</param>
+        /// <param name="userId">The unique identifier of the Admin who approves the loan.</param>
         /// <param name="loanId">The unique identifier of the loan.</param>
         /// <returns>A response indicating the result of the approval operation:</returns>
         /// <response code="200">Returns the updated loan after the approval.</response>
-        /// <response code="404">If the specified loan does not exist for the given user.</response>
+        /// <response code="404">If the specified loan does not exist.</response>
         /// <response code="500">An unexpected error occurred when approving the loan.</response>
         [HttpPatch("{loanId:guid}")]
         [SwaggerResponseExample(StatusCodes.Status200OK, typeof(ViewLoanDtoExample))]
@@ -94,13 +94,13 @@ namespace LoanMicroservice.Controllers
         }
 
         /// <summary>
-        /// Rejects a user's loan request based on their unique identifiers (GUIDs).
+        /// Rejects another user's requested loan, found by its id; the route's user must be an Admin.
         /// </summary>
-        /// <param name="userId">The unique identifier of the user.</param>
+        /// <param name="userId">The unique identifier of the Admin who rejects the loan.</param>
         /// <param name="loanId">The unique identifier of the loan.</param>
         /// <returns>A response indicating the result of the rejection operation:</returns>
         /// <response code="200">Returns the updated loan after the rejection.</response>
-        /// <response code="404">If the specified loan does not exist for the given user.</response>
+        /// <response code="404">If the specified loan does not exist.</response>
         /// <response code="500">An unexpected error occurred when rejecting the loan.</response>
         [HttpPatch("{loanId:guid}/reject")]
         [SwaggerResponseExample(StatusCodes.Status200OK, typeof(ViewLoanDtoExample))]

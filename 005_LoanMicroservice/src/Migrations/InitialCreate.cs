@@ -20,8 +20,7 @@ namespace LoanMicroservice.Migrations
                 name: "Loans",
                 columns: table => new
                 {
-                    loan_id = table.Column<Guid>(type: "uuid", nullable: false)
-                        .Annotation("Npgsql:ValueGenerationStrategy", NpgsqlValueGenerationStrategy.IdentityByDefaultColumn),
+                    loan_id = table.Column<Guid>(type: "uuid", nullable: false),
                     user_id = table.Column<Guid>(type: "uuid", nullable: false),
                     amount = table.Column<decimal>(type: "decimal(18, 2)", nullable: false),
                     loan_type = table.Column<int>(type: "integer", nullable: false),

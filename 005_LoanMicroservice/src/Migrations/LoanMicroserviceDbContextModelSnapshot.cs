@@ -23,8 +23,6 @@ namespace LoanMicroservice.Migrations
                         .HasColumnType("uuid")
                         .HasColumnName("loan_id");
 
-                    NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<Guid>("LoanId"));
-
                     b.Property<decimal>("Amount")
                         .HasColumnType("decimal(18, 2)")
                         .HasColumnName("amount");

@@ -10,7 +10,7 @@ namespace LoanMicroservice.Model
         [Key]
         [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
         [Column("loan_id")]
-        public Guid LoanId { get; }
+        public Guid LoanId { get; set; }
 
         [Column("user_id")]
         public Guid UserId { get; set; }

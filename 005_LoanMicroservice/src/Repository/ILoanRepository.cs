@@ -21,6 +21,13 @@ public interface ILoanRepository
     Task<Loan?> GetLoanByUserIdAsync(Guid userId, Guid loanId);
 
     /// <summary>
+    /// Retrieves a specific loan by its unique identifier, whoever owns it.
+    /// </summary>
+    /// <param name="loanId">The unique identifier of the loan to retrieve.</param>
+    /// <returns>The loan if found; otherwise, null.</returns>
+    Task<Loan?> GetLoanByIdAsync(Guid loanId);
+
+    /// <summary>
     /// Retrieves the user loan.
     /// </summary>
     /// <param name="userId">The unique identifier of the user to retrieve the loan for.</param>

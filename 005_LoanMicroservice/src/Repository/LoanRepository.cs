@@ -17,6 +17,11 @@ namespace LoanMicroservice.Repository
             return await context.Loans.Where(l => l.UserId == userId && l.LoanId == loanId).FirstOrDefaultAsync() ?? throw new KeyNotFoundException("The loan or the user not exist.");
         }
 
+        public async Task<Loan?> GetLoanByIdAsync(Guid loanId)
+        {
+            return await context.Loans.FindAsync(loanId);
+        }
+
         public async Task<Loan> GetUserLoanByTypeAsync(Guid userId, LoanType type)
         {
             return await context.Loans.Where(l => l.UserId == userId && l.LoanType == type).FirstOrDefaultAsync() 

@@ -28,17 +28,17 @@ public interface ILoanService
     Task<ViewLoanDto?> RequestLoanAsync(Guid userId, CreateLoanDto loanDto);
     
     /// <summary>
-    /// Approves a loan request specific to a user, based on their unique identifiers (GUIDs).
+    /// Approves another user's requested loan, found by its id; the route's user must be an Admin.
     /// </summary>
-    /// <param name="userId">The unique identifier of the user.</param>
+    /// <param name="userId">The unique identifier of the Admin who approves the loan.</param>
     /// <param name="loanId">The unique identifier of the loan.</param>
     /// <returns>A response indicating the result of the approval operation:</returns>
     Task<ViewLoanDto?> ApproveLoanAsync(Guid userId, Guid loanId);
 
     /// <summary>
-    /// Rejects a user's loan request based on their unique identifiers (GUIDs).
+    /// Rejects another user's requested loan, found by its id; the route's user must be an Admin.
     /// </summary>
-    /// <param name="userId">The unique identifier of the user.</param>
+    /// <param name="userId">The unique identifier of the Admin who rejects the loan.</param>
     /// <param name="loanId">The unique identifier of the loan.</param>
     /// <returns>A response indicating the result of the rejection operation:</returns>
     Task<ViewLoanDto?> RejectLoanAsync(Guid userId, Guid loanId);

@@ -1,6 +1,5 @@
 using LoanMicroservice.DTOs;
 using LoanMicroservice.Repository;
-using UserMicroservice.Model.Enum;
 
 namespace LoanMicroservice.Services
 {
@@ -65,7 +64,7 @@ namespace LoanMicroservice.Services
         {
             logger.LogInformation("Approving a loan {loanId} by the user {userId}", loanId, userId);
             var userDto = await GetUserDtoByIdAsync(userId);
-            var loan = await loanRepository.GetLoanByUserIdAsync(userId, loanId) ?? throw new KeyNotFoundException("The loan or the user not exist.");
+            var loan = await loanRepository.GetLoanByIdAsync(loanId) ?? throw new KeyNotFoundException("The loan not exist.");
             if (userDto.Role != UserRole.Admin)
             {
                 throw new ArgumentException("The user must be admin to approve the loan.");
@@ -99,7 +98,7 @@ namespace LoanMicroservice.Services
         {
             logger.LogInformation("Rejecting a loan {loanId} by the user {userId}", loanId, userId);
             var userDto = await GetUserDtoByIdAsync(userId);
-            var loan = await loanRepository.GetLoanByUserIdAsync(userId, loanId) ?? throw new KeyNotFoundException("The loan or the user not exist.");
+            var loan = await loanRepository.GetLoanByIdAsync(loanId) ?? throw new KeyNotFoundException("The loan not exist.");
             if (userDto.Role != UserRole.Admin)
             {
                 throw new ArgumentException("The user must be admin to reject the loan.");

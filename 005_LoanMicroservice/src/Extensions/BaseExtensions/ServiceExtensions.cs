@@ -12,6 +12,13 @@ namespace LoanMicroservice.Extensions.BaseExtensions
 
             // Repositories
             services.AddScoped<ILoanRepository, LoanRepository>();
+
+            // User service client
+            services.AddHttpClient("UserMicroservice", client =>
+            {
+                client.BaseAddress = new Uri(configuration["Services:UserMicroservice"]!);
+                client.DefaultRequestHeaders.Add("X-Api-Key", configuration["ApiKey"]);
+            });
         }
     }
 }

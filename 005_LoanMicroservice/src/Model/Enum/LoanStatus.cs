@@ -2,7 +2,7 @@ namespace LoanMicroservice.Model.Enum;
 
 public enum LoanStatus
 {
-    Pending,
+    Requested,
     Approved,
     Rejected,
     Paid
