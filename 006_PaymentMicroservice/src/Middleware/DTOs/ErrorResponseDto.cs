@@ -1,0 +1,9 @@
+namespace PaymentMicroservice.Middleware.DTOs
+{
+    public class ErrorResponseDto
+    {
+        public string Error { get; set; }
+
+        public int StatusCode { get; set; }
+    }
+}
