@@ -38,6 +38,7 @@ public class LoanTests
         Assert.Single(list.EnumerateArray());
         Assert.Equal(2500m, read.GetProperty("amount").GetDecimal());
         Assert.Equal(1, read.GetProperty("loanType").GetInt32());
+        Assert.NotEqual(default, read.GetProperty("applicationDate").GetDateTime());
     }
 
     [Fact]

@@ -44,6 +44,7 @@ namespace LoanMicroservice.Services
                 UserId = userId,
                 Amount = loanDto.Amount,
                 LoanType = loanDto.LoanType,
+                ApplicationDate = DateTime.UtcNow,
                 LoanStatus = Model.Enum.LoanStatus.Requested
             };
 
