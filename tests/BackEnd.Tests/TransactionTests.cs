@@ -66,6 +66,38 @@ public class TransactionTests
     }
 
     [Fact]
+    public async Task Completing_a_transfer_the_source_no_longer_covers_is_refused_and_moves_nothing()
+    {
+        var (userId, token, _) = await RegisterAsync();
+        var source = await CreateAccountAsync(userId, token, 100m);
+        var target = await CreateAccountAsync(userId, token, 0m);
+        var first = (await CreateAsync(userId, source, token, Withdrawal, 80m, target)).GetProperty("transactionId");
+        var second = (await CreateAsync(userId, source, token, Withdrawal, 80m, target)).GetProperty("transactionId");
+        var client = Client(Transaction, token);
+
+        await ReadAsync(await client.PatchAsync($"{Path(userId, source)}/{first}/complete", null));
+        await ReadAsync(await client.PatchAsync($"{Path(userId, source)}/{second}/complete", null), HttpStatusCode.BadRequest);
+
+        Assert.Equal(20m, await BalanceAsync(source, token));
+        Assert.Equal(80m, await BalanceAsync(target, token));
+        var stored = await ReadAsync(await client.GetAsync($"{Path(userId, source)}/{second}"));
+        Assert.Equal(Pending, stored.GetProperty("transactionStatus").GetInt32());
+    }
+
+    [Fact]
+    public async Task A_preflight_from_an_allowed_origin_gets_the_cors_headers()
+    {
+        var request = new HttpRequestMessage(HttpMethod.Options, Path(Guid.NewGuid(), Guid.NewGuid()));
+        request.Headers.Add("Origin", "http://localhost:5173");
+        request.Headers.Add("Access-Control-Request-Method", "POST");
+
+        var response = await Client(Transaction).SendAsync(request);
+
+        Assert.True(response.Headers.TryGetValues("Access-Control-Allow-Origin", out var origins));
+        Assert.Equal("http://localhost:5173", Assert.Single(origins));
+    }
+
+    [Fact]
     public async Task Cancelling_marks_a_pending_transaction_cancelled_and_leaves_the_balance()
     {
         var (userId, token, _) = await RegisterAsync();

@@ -13,6 +13,8 @@ public static class MiddlewareExtensions
     
     public static void ConfigureCustomMiddleware(this WebApplication app)
     {
+        app.UseCors();
+
         app.Use(async (context, next) =>
         {
             // Handle preflight request
@@ -25,8 +27,6 @@ public static class MiddlewareExtensions
 
             await next();
         });
-
-        app.UseCors();
 
         app.MapGet("/", () =>
                 Results.Redirect("/swagger"))

@@ -11,7 +11,7 @@ public class TransactionRepository(TransactionMicroserviceDbContext context) : I
     {
         var transactions = await context.Transactions
             .Where(t => t.AccountId == accountId && t.UserId == userId)
-            .OrderByDescending(t => t.TransactionId)
+            .OrderByDescending(t => t.TransactionDate)
             .ToListAsync();
 
         if (transactions != null)
@@ -45,7 +45,7 @@ public class TransactionRepository(TransactionMicroserviceDbContext context) : I
     {
         var transaction = await context.Transactions
             .Where(t => t.AccountId == accountId && t.UserId == userId && t.TransactionType == type)
-            .SingleOrDefaultAsync();
+            .FirstOrDefaultAsync();
 
         if (transaction != null)
         {

@@ -325,6 +325,7 @@ public class TransactionService(
             Console.WriteLine($"TransactionService: Source Account balance after deposit: {account.Balance}");
         } else {
             Console.WriteLine($"TransactionService: Error occurred while calling Account Service API. Status code: {response.StatusCode}");
+            throw new ValidationException($"Account Service refused the balance change. Status code: {response.StatusCode}");
         }
     }
 
@@ -341,6 +342,7 @@ public class TransactionService(
             Console.WriteLine($"TransactionService: Source Account balance after withdrawal: {account.Balance}");
         } else {
             Console.WriteLine($"TransactionService: Error occurred while calling Account Service API. Status code: {response.StatusCode}");
+            throw new ValidationException($"Account Service refused the balance change. Status code: {response.StatusCode}");
         }
         if (targetAccount != null) {
             Console.WriteLine($"TransactionService: Calling Accounts Microservice to Increase the AMOUNT in targetAccount with Account Id {targetAccount.AccountId}");

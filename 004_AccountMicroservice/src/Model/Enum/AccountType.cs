@@ -1,13 +1,12 @@
 /*
- * Lists the five kinds of bank account a user can open.
+ * Lists the four kinds of bank account a user can open.
  */
 namespace AccountMicroservice.Model.Enum;
 
 public enum AccountType
 {
-    CHECKING,
+    Checking,
     Savings,
     Student,
     Investment,
-    SALARY,
 }
