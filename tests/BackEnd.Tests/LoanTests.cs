@@ -9,7 +9,7 @@ namespace BackEnd.Tests;
 [Collection("services")]
 public class LoanTests
 {
-    private const int Requested = 0, Approved = 1, Rejected = 2;
+    private const int Requested = 0, Approved = 1, Rejected = 2, Paid = 3;
 
     private static async Task<Guid> CreateAdminAsync()
     {
@@ -80,14 +80,24 @@ public class LoanTests
     }
 
     [Fact]
-    public async Task Paying_sets_the_amount_left()
+    public async Task Paying_an_approved_loan_reduces_it_until_it_is_paid()
     {
+        var admin = await CreateAdminAsync();
         var (userId, token, _) = await RegisterAsync();
         var id = (await RequestAsync(userId, token, 1000m)).GetProperty("loanId");
+        var client = Client(Loan, token);
+        var pay = $"api/users/{userId}/loans/{id}/pay";
 
-        var paid = await ReadAsync(await Client(Loan, token).PatchAsJsonAsync($"api/users/{userId}/loans/{id}/pay", new { amount = 400m }));
+        await ReadAsync(await client.PatchAsJsonAsync(pay, new { amount = 400m }), HttpStatusCode.BadRequest);
+        await ReadAsync(await client.PatchAsync($"api/users/{admin}/loans/{id}", null));
+        var part = await ReadAsync(await client.PatchAsJsonAsync(pay, new { amount = 400m }));
+        await ReadAsync(await client.PatchAsJsonAsync(pay, new { amount = 600.01m }), HttpStatusCode.BadRequest);
+        var rest = await ReadAsync(await client.PatchAsJsonAsync(pay, new { amount = 600m }));
 
-        Assert.Equal(400m, paid.GetProperty("amount").GetDecimal());
+        Assert.Equal(600m, part.GetProperty("amount").GetDecimal());
+        Assert.Equal(Approved, part.GetProperty("loanStatus").GetInt32());
+        Assert.Equal(0m, rest.GetProperty("amount").GetDecimal());
+        Assert.Equal(Paid, rest.GetProperty("loanStatus").GetInt32());
     }
 
     [Fact]

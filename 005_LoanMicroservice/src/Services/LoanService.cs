@@ -131,10 +131,13 @@ namespace LoanMicroservice.Services
         public async Task<ViewLoanDto> PayLoanAsync(Guid userId, Guid loanId, UpdateLoanDto loanDto)
         {
             var loan = await loanRepository.GetLoanByUserIdAsync(userId, loanId) ?? throw new KeyNotFoundException("Loan or user not exist.");
+            if (loan.LoanStatus != Model.Enum.LoanStatus.Approved) throw new ArgumentException("Only an approved loan can be paid.");
             if (loanDto.Amount.HasValue)
             {
                 logger.LogInformation("Paying a loan {loanId} by the user {userId}", loanId, userId);
-                loan.Amount = (decimal)loanDto.Amount;
+                if (loanDto.Amount > loan.Amount) throw new ArgumentException("The payment exceeds the amount left on the loan.");
+                loan.Amount -= (decimal)loanDto.Amount;
+                if (loan.Amount == 0) loan.LoanStatus = Model.Enum.LoanStatus.Paid;
             }
 
             logger.LogInformation("Update a the pay loan {loanId} by the user {userId}", loanId, userId);
@@ -164,6 +167,7 @@ namespace LoanMicroservice.Services
         {
             var client = httpClientFactory.CreateClient("UserMicroservice");
             var response = await client.GetAsync($"api/users/{userId}") ?? throw new KeyNotFoundException("User not exist.");
+            if (!response.IsSuccessStatusCode) throw new KeyNotFoundException("User not exist.");
 
             var content = await response.Content.ReadAsStringAsync();
             var options = new System.Text.Json.JsonSerializerOptions
