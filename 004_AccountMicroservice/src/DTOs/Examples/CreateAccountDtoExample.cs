@@ -1,5 +1,5 @@
 /*
- * Supplies the sample request body that Swagger shows for account creation: a SALARY account with
+ * Supplies the sample request body that Swagger shows for account creation: a Savings account with
  * a balance of 1000.
  */
 using Swashbuckle.AspNetCore.Filters;
@@ -13,7 +13,7 @@ public class CreateAccountDtoExample : IExamplesProvider<CreateAccountDto>
     {
         return new CreateAccountDto
         {
-            AccountType = AccountType.SALARY,
+            AccountType = AccountType.Savings,
             Balance = 1000
         };
     }

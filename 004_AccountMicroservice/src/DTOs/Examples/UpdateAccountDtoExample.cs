@@ -1,5 +1,5 @@
 /*
- * Sample update body for Swagger that sets both optional fields, switching the account to CHECKING
+ * Sample update body for Swagger that sets both optional fields, switching the account to Checking
  * with a balance of 1000.
  */
 using Swashbuckle.AspNetCore.Filters;
@@ -13,7 +13,7 @@ public class UpdateAccountDtoExample : IExamplesProvider<UpdateAccountDto>
     {
         return new UpdateAccountDto
         {
-            AccountType = AccountType.CHECKING,
+            AccountType = AccountType.Checking,
             Balance = 1000
         };
     }

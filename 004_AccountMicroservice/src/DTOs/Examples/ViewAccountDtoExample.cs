@@ -11,6 +11,6 @@ public class ViewAccountDtoExample : IExamplesProvider<ViewAccountDto>
 {
     public ViewAccountDto GetExamples()
     {
-        return new ViewAccountDto(AccountType.CHECKING, 1000, DateTime.Now, Guid.NewGuid(), Guid.NewGuid());
+        return new ViewAccountDto(AccountType.Checking, 1000, DateTime.Now, Guid.NewGuid(), Guid.NewGuid());
     }
 }
