@@ -4,6 +4,6 @@ namespace TransactionMicroservice.Controllers
 {
     public partial class TransactionController(ITransactionService transactionService)
     {
-        private readonly ITransactionService _transationService = transactionService;
+        private readonly ITransactionService _transactionService = transactionService;
     }
 }

@@ -33,7 +33,7 @@ namespace TransactionMicroservice.Controllers
         {
             // The service returns the list already mapped to view DTOs, so this action does no
             // mapping or filtering of its own.
-            var transactions = await _transationService.GetAllTransactionsByAccountIdAsync(userId, accountId);
+            var transactions = await _transactionService.GetAllTransactionsByAccountIdAsync(userId, accountId);
             // Ok always gives 200, so the declared 404 and 500 can only come from the framework or
             // from an exception raised in the service call.
             return Ok(transactions);
@@ -50,7 +50,7 @@ namespace TransactionMicroservice.Controllers
         [ProducesResponseType(statusCode: 404)]
         public async Task<ActionResult<ViewTransactionDto>> GetTransactionByIdAsync(Guid userId, Guid accountId, Guid transactionId)
         {
-            var transaction = await _transationService.GetTransactionByIdAsync(userId, accountId, transactionId);
+            var transaction = await _transactionService.GetTransactionByIdAsync(userId, accountId, transactionId);
             return Ok(transaction);
         }
 
@@ -69,7 +69,7 @@ namespace TransactionMicroservice.Controllers
         {
             // Because of ApiController, a body that fails model binding or validation is answered
             // with 400 before this line runs, so the service only ever receives a bound DTO.
-            var transaction = await _transationService.PendingTransactionAsync(userId, accountId, transactionDto);
+            var transaction = await _transactionService.PendingTransactionAsync(userId, accountId, transactionDto);
             // Answers 200 with the new transaction's view; no Created result or location header is
             // produced.
             return Ok(transaction);
@@ -88,7 +88,7 @@ namespace TransactionMicroservice.Controllers
         {
             // No body is read: the target state is chosen by the URL suffix, and the id must name
             // a transaction already created through the POST action.
-            var transaction = await _transationService.CompleteTransactionAsync(userId, accountId, transactionId);
+            var transaction = await _transactionService.CompleteTransactionAsync(userId, accountId, transactionId);
             return Ok(transaction);
         }
 
@@ -105,7 +105,7 @@ namespace TransactionMicroservice.Controllers
         {
             // Mirrors the complete action except for the service method, so this action itself
             // checks no rule about which states may be cancelled.
-            var transaction = await _transationService.CancelTransactionAsync(userId, accountId, transactionId);
+            var transaction = await _transactionService.CancelTransactionAsync(userId, accountId, transactionId);
             return Ok(transaction);
         }
     }
