@@ -20,7 +20,7 @@ public static class MiddlewareExtensions
             // Handle preflight request
             if (context.Request.Method == "OPTIONS")
             {
-                context.Response.StatusCode = 200;
+                context.Response.StatusCode = StatusCodes.Status200OK;
                 await context.Response.CompleteAsync();
                 return;
             }

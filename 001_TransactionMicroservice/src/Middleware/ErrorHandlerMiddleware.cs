@@ -23,7 +23,7 @@ public class ErrorHandlerMiddleware : IMiddleware
         var statusCode = GetStatusCode(exception);
         var errorResponse = CreateErrorResponse(exception, statusCode);
 
-        context.Response.StatusCode = (int)statusCode;
+        context.Response.StatusCode = statusCode;
         context.Response.ContentType = "application/json";
 
         await context.Response.WriteAsync(JsonSerializer.Serialize(errorResponse));

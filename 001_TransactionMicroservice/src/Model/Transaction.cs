@@ -5,7 +5,7 @@ using TransactionMicroservice.Model.Enum;
 namespace TransactionMicroservice.Model;
 
 [Table("Transactions")]
-public class Transaction()
+public class Transaction
 {
     [Key]
     [DatabaseGenerated(DatabaseGeneratedOption.Identity)]

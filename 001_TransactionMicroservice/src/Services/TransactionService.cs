@@ -291,8 +291,7 @@ public class TransactionService(
         if (response.IsSuccessStatusCode)
         {
             var content = await response.Content.ReadAsStringAsync();
-            var accountDto = Newtonsoft.Json.JsonConvert.DeserializeObject<AccountDto>(content);
-            return accountDto;
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<AccountDto>(content);
         }
         throw new NotFoundException(
             $"Failed to retrieve account balance. Status code: {response.StatusCode}");
@@ -304,8 +303,7 @@ public class TransactionService(
         if (response.IsSuccessStatusCode)
         {
             var content = await response.Content.ReadAsStringAsync();
-            var accountDto = Newtonsoft.Json.JsonConvert.DeserializeObject<AccountDto>(content);
-            return accountDto;
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<AccountDto>(content);
         }
 
         throw new NotFoundException(

@@ -7,12 +7,11 @@ public class CreateTransactionDtoExample : IExamplesProvider<CreateTransactionDt
 {
     public CreateTransactionDto GetExamples()
     {
-        var createTransactionDto = new CreateTransactionDto
+        return new CreateTransactionDto
         {
             TransactionType = TransactionType.WITHDRAWAL, // Example transaction type
             Amount = 500, // Example amount
             TargetAccountId = Guid.NewGuid() // Example target account ID
         };
-        return createTransactionDto;
     }
 }

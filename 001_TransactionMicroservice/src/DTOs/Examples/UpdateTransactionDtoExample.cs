@@ -7,10 +7,9 @@ public class UpdateTransactionDtoExample : IExamplesProvider<UpdateTransactionDt
 {
     public UpdateTransactionDto GetExamples()
     {
-        var updateTransactionDto = new UpdateTransactionDto
+        return new UpdateTransactionDto
         {
             TransactionStatus = TransactionStatus.COMPLETED // Example transaction status
         };
-        return updateTransactionDto;
     }
 }

@@ -7,7 +7,7 @@ public class ViewTransactionDtoExample : IExamplesProvider<ViewTransactionDto>
 {
     public ViewTransactionDto GetExamples()
     {
-        var viewTransactionDto = new ViewTransactionDto
+        return new ViewTransactionDto
         {
             TransactionId = Guid.NewGuid(), // Example transaction ID
             AccountId = Guid.NewGuid(), // Example source account ID
@@ -18,6 +18,5 @@ public class ViewTransactionDtoExample : IExamplesProvider<ViewTransactionDto>
             TransactionDate = DateTime.Now, // Example transaction date
             TransactionStatus = TransactionStatus.COMPLETED // Example transaction status
         };
-        return viewTransactionDto;
     }
 }
