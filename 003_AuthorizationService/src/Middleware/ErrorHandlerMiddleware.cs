@@ -2,7 +2,7 @@ using System.Text.Json;
 
 namespace AuthorizationService.Middleware;
 
-public partial class ErrorHandlerMiddleware : IMiddleware
+public class ErrorHandlerMiddleware : IMiddleware
 {
     public async Task InvokeAsync(HttpContext context, RequestDelegate next)
     {
