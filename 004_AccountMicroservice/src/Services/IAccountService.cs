@@ -3,15 +3,15 @@
  * single-account calls also taking an account ID. Reads, creation and updates return view DTOs,
  * while deletion returns a bool.
  */
-using AccountMicroservice.Model.Enum;
+using AccountMicroservice.DTOs;
 
 namespace AccountMicroservice.Services;
 
 public interface IAccountService
 {
-    Task<IEnumerable<AccountMicroservice.DTOs.ViewAccountDto>> GetAllAccountsByUserIdAsync(Guid userId);
-    Task<AccountMicroservice.DTOs.ViewAccountDto> GetAccountByUserIdAsync(Guid userId, Guid accountId);
-    Task<AccountMicroservice.DTOs.ViewAccountDto> CreateAccountAsync(Guid userId, AccountMicroservice.DTOs.CreateAccountDto accountDto);
-    Task<AccountMicroservice.DTOs.ViewAccountDto> UpdateAccountAsync(Guid userId, Guid accountId, AccountMicroservice.DTOs.UpdateAccountDto accountDto);
+    Task<IEnumerable<ViewAccountDto>> GetAllAccountsByUserIdAsync(Guid userId);
+    Task<ViewAccountDto> GetAccountByUserIdAsync(Guid userId, Guid accountId);
+    Task<ViewAccountDto> CreateAccountAsync(Guid userId, CreateAccountDto accountDto);
+    Task<ViewAccountDto> UpdateAccountAsync(Guid userId, Guid accountId, UpdateAccountDto accountDto);
     Task<bool> DeleteAccountAsync(Guid userId, Guid accountId);
 }
