@@ -19,10 +19,10 @@ namespace LoanMicroservice.Extensions
             {
                 builder.Run(async context =>
                 {
-                    if (context.Response.StatusCode == 404 && !context.Response.HasStarted)
+                    if (context.Response.StatusCode == StatusCodes.Status404NotFound && !context.Response.HasStarted)
                     {
                         context.Response.StatusCode = StatusCodes.Status404NotFound;
-                        await context.Response.WriteAsJsonAsync(new ErrorResponseDto { StatusCode = 404, Error = "Not Found" });
+                        await context.Response.WriteAsJsonAsync(new ErrorResponseDto { StatusCode = StatusCodes.Status404NotFound, Error = "Not Found" });
                     }
                 });
             });

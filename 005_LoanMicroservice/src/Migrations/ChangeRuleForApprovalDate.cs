@@ -5,9 +5,9 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace LoanMicroservice.Migrations
 {
+    /// <inheritdoc />
     [DbContext(typeof(Data.LoanMicroserviceDbContext))]
     [Migration("20240425230235_ChangeRuleForApprovalDate")]
-    /// <inheritdoc />
     public class ChangeRuleForApprovalDate : Migration
     {
         /// <inheritdoc />

@@ -8,9 +8,9 @@ using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
 
 namespace LoanMicroservice.Migrations
 {
+    /// <inheritdoc />
     [DbContext(typeof(LoanMicroserviceDbContext))]
     [Migration("20240425223237_InitialCreate")]
-    /// <inheritdoc />
     public class InitialCreate : Migration
     {
         /// <inheritdoc />

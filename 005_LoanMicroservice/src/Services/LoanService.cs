@@ -158,9 +158,7 @@ namespace LoanMicroservice.Services
         public async Task<bool> DeleteLoanAsync(Guid userId, Guid loanId)
         {
             var loan = await loanRepository.GetLoanByUserIdAsync(userId, loanId) ?? throw new KeyNotFoundException("The loan or the user not exist.");
-            var loanDeleted = await loanRepository.DeleteLoanAsync(loan.LoanId);
-
-            return loanDeleted;
+            return await loanRepository.DeleteLoanAsync(loan.LoanId);
         }
 
         private async Task<UserDto> GetUserDtoByIdAsync(Guid userId)
@@ -175,8 +173,7 @@ namespace LoanMicroservice.Services
                 PropertyNameCaseInsensitive = true
             };
 
-            UserDto user = System.Text.Json.JsonSerializer.Deserialize<UserDto>(content, options);
-            return user;
+            return System.Text.Json.JsonSerializer.Deserialize<UserDto>(content, options);
         }
 
     }
