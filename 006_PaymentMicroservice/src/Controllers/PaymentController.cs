@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Swashbuckle.AspNetCore.Filters;
 using PaymentMicroservice.Services;
@@ -14,7 +15,7 @@ namespace PaymentMicroservice.Controllers
     [Route("api/users/{userId:guid}/accounts/{accountId:guid}/payments", Name = "Payment Management")]
     [ApiController]
     [Produces("application/json")]
-    [Microsoft.AspNetCore.Authorization.Authorize]
+    [Authorize]
     public partial class PaymentController : ControllerBase
     {
         /// <summary>
